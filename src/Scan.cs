@@ -1,0 +1,28 @@
+using System;
+using com.galnotia.sw.core.app;
+
+namespace com.galnotia.sw.core.system.io
+{
+    public class Scan : BaseClass
+    {
+        #region Constructors
+
+        public Scan() :base()
+        {
+            try
+            {
+                
+            }
+            catch (Exception)
+            {
+                System.Diagnostics.Debugger.Break();
+            }
+            finally
+            {
+
+            }
+        }
+
+        #endregion
+    }
+}
