@@ -4,8 +4,6 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using com.galnotia.sw.core;
-using com.galnotia.sw.core.system.extensions;
-using com.galnotia.sw.core.system.thread;
 using Newtonsoft.Json;
 
 namespace com.galnotia.sw.core.system.io

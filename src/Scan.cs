@@ -1,5 +1,4 @@
 using System;
-using com.galnotia.sw.core.app;
 
 namespace com.galnotia.sw.core.system.io
 {
