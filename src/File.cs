@@ -52,11 +52,9 @@ namespace com.galnotia.sw.core.system.io
                 if (String.IsNullOrEmpty(FileName)) throw new Exception("No file name was supplied");
                 if (String.IsNullOrEmpty(Path))
                 {
-                    if (System.IO.File.Exists(Environment.AppPath(FileName))) throw new Exception("The file exist :: " + Environment.AppPath(FileName));
                 }
                 else
                 {
-                    if (System.IO.File.Exists(Environment.AppPath(Path))) throw new Exception("The file exist :: " + Environment.AppPath(FileName));
                     if (Path.Contains(FileName))
                     {
                         Path = System.IO.Path.GetDirectoryName(Path);
@@ -84,12 +82,12 @@ namespace com.galnotia.sw.core.system.io
                     {
                         using (System.IO.FileStream _FileStream = new System.IO.FileStream(_Input, System.IO.FileMode.OpenOrCreate))
                         {
-                            return _FileStream.CanWrite;
+                            return !_FileStream.CanWrite;
                         }
                     }
                     catch (System.IO.IOException)
                     {
-                        return false;
+                        return true;
                     }
 
                     #endregion
@@ -146,11 +144,9 @@ namespace com.galnotia.sw.core.system.io
                     String.IsNullOrEmpty(Content)) throw new Exception("No file name or content was supplied");
                 if (String.IsNullOrEmpty(Path))
                 {
-                    if (System.IO.File.Exists(Environment.AppPath(FileName))) throw new Exception("The file exist :: " + Environment.AppPath(FileName));
                 }
                 else
                 {
-                    if (System.IO.File.Exists(Environment.AppPath(Path))) throw new Exception("The file exist :: " + Environment.AppPath(FileName));
                     if (Path.Contains(FileName))
                     {
                         Path = System.IO.Path.GetDirectoryName(Path);
@@ -249,11 +245,9 @@ namespace com.galnotia.sw.core.system.io
                     String.IsNullOrEmpty(Content)) throw new Exception("No file name or content was supplied");
                 if (String.IsNullOrEmpty(Path))
                 {
-                    if (System.IO.File.Exists(Environment.AppPath(FileName))) throw new Exception("The file doesn't exist :: " + Environment.AppPath(FileName));
                 }
                 else
                 {
-                    if (System.IO.File.Exists(Environment.AppPath(Path))) throw new Exception("The file exist async");
                     if (Path.Contains(FileName))
                     {
                         Path = System.IO.Path.GetDirectoryName(Path);
@@ -350,11 +344,11 @@ namespace com.galnotia.sw.core.system.io
                 }
                 else
                 {
-                    if (!System.IO.File.Exists(Environment.AppPath(Path))) throw new Exception("The file doesn't exist");
                     if (Path.Contains(FileName))
                     {
                         Path = System.IO.Path.GetDirectoryName(Path);
                     }
+                    if (!System.IO.File.Exists(System.IO.Path.Combine(Path, FileName))) throw new Exception("The file doesn't exist");
                 }
 
                 #endregion
@@ -420,11 +414,11 @@ namespace com.galnotia.sw.core.system.io
                 }
                 else
                 {
-                    if (!System.IO.File.Exists(Environment.AppPath(Path))) throw new Exception("The file doesn't exist");
                     if (Path.Contains(FileName))
                     {
                         Path = System.IO.Path.GetDirectoryName(Path);
                     }
+                    if (!System.IO.File.Exists(System.IO.Path.Combine(Path, FileName))) throw new Exception("The file doesn't exist");
                 }
 
                 #endregion

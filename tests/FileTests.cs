@@ -20,9 +20,33 @@ namespace com.galnotia.sw.core.system.io.Tests
         public void WriteThenReadInTheApplicationFolder()
         {
             NewFile("write.txt");
-            Assert.True(File.Write("write.txt", "hello"));
-            Assert.Equal("hello", File.Read("write.txt"));
-            Assert.Equal("hello", System.IO.File.ReadAllText(Environment.AppPath("write.txt")));
+            Assert.True(File.Write("write.txt", "hello", WriteLine: true));
+            Assert.True(File.Write("write.txt", "world"));
+            Assert.Equal("hello" + System.Environment.NewLine + "world", File.Read("write.txt"));
+            Assert.True(File.Write("write.txt", "over", Append: false));
+            Assert.Equal("over", System.IO.File.ReadAllText(Environment.AppPath("write.txt")));
+        }
+
+        [Fact]
+        public void WriteThenReadUnderAFolderPath()
+        {
+            var _Folder = Environment.AppPath("folder");
+            System.IO.Directory.CreateDirectory(_Folder);
+            File.Delete(System.IO.Path.Combine(_Folder, "d.txt"));
+            Assert.True(File.Write("d.txt", "x", _Folder));
+            Assert.Equal("x", File.Read("d.txt", _Folder));
+            Assert.Equal("x", File.Read("d.txt", System.IO.Path.Combine(_Folder, "d.txt")));
+        }
+
+        [Fact]
+        public void IsFileLockedWhileAnotherHandleHoldsIt()
+        {
+            var _Input = NewFile("locked.txt");
+            using (new System.IO.FileStream(_Input, System.IO.FileMode.Create, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None))
+            {
+                Assert.True(File.IsFileLocked("locked.txt"));
+            }
+            Assert.False(File.IsFileLocked("locked.txt"));
         }
 
         [Fact]
@@ -80,7 +104,8 @@ namespace com.galnotia.sw.core.system.io.Tests
             NewFile(typeof(Settings).FullName.ToLower() + ".acfg");
             Assert.Null(File.ConfigRead<Settings>());
             Assert.True(File.ConfigWrite(new Settings { Name = "first" }));
-            Assert.Equal("first", File.ConfigRead<Settings>().Name);
+            Assert.True(File.ConfigWrite(new Settings { Name = "second" }));
+            Assert.Equal("second", File.ConfigRead<Settings>().Name);
         }
     }
 }
