@@ -274,9 +274,9 @@ namespace com.galnotia.sw.core.system.io
                     {
                         _StreamWriter.AutoFlush = true;
                         if (WriteLine)
-                            await _StreamWriter.WriteLineAsync(Content);
+                            _StreamWriter.WriteLine(Content);
                         else
-                            await _StreamWriter.WriteAsync(Content);
+                            _StreamWriter.Write(Content);
                         _StreamWriter.Flush();
                         _StreamWriter.Close();
                     }
@@ -439,7 +439,7 @@ namespace com.galnotia.sw.core.system.io
 
                     using (System.IO.StreamReader _StreamReader = new System.IO.StreamReader(String.IsNullOrEmpty(Path) ? Environment.AppPath(FileName) : System.IO.Path.Combine(Path, FileName), Encoding ?? System.Text.Encoding.UTF8))
                     {
-                        return await _StreamReader.ReadToEndAsync();
+                        return _StreamReader.ReadToEnd();
                     }
 
                     #endregion

@@ -28,6 +28,15 @@ namespace com.galnotia.sw.core.system.io.Tests
         }
 
         [Fact]
+        public void WriteAsyncThenReadAsync()
+        {
+            NewFile("async.txt");
+            Assert.True(File.WriteAsync("async.txt", "hello", "", true, true).Result);
+            Assert.True(File.WriteAsync("async.txt", "world").Result);
+            Assert.Equal("hello" + System.Environment.NewLine + "world", File.ReadAsync("async.txt").Result);
+        }
+
+        [Fact]
         public void WriteThenReadUnderAFolderPath()
         {
             var _Folder = Environment.AppPath("folder");
@@ -106,6 +115,8 @@ namespace com.galnotia.sw.core.system.io.Tests
             Assert.True(File.ConfigWrite(new Settings { Name = "first" }));
             Assert.True(File.ConfigWrite(new Settings { Name = "second" }));
             Assert.Equal("second", File.ConfigRead<Settings>().Name);
+            Assert.True(File.ConfigWriteAsync(new Settings { Name = "third" }).Result);
+            Assert.Equal("third", File.ConfigReadAsync<Settings>().Result.Name);
         }
     }
 }
