@@ -17,6 +17,12 @@ namespace com.galnotia.sw.core.system.io
 
         #endregion
 
+        #region Fields
+
+        private static readonly System.Collections.Concurrent.ConcurrentDictionary<String, System.IO.MemoryMappedFiles.MemoryMappedFile> MemoryMappedFiles = new System.Collections.Concurrent.ConcurrentDictionary<String, System.IO.MemoryMappedFiles.MemoryMappedFile>();
+
+        #endregion
+
         #region Constructors
 
         public MemoryFile() :base()
@@ -74,6 +80,7 @@ namespace com.galnotia.sw.core.system.io
                     #region Real Lock
 
                     MemoryMappedFile = System.IO.MemoryMappedFiles.MemoryMappedFile.CreateOrOpen(FileName.ToLower() + EXT_MMF, System.Text.Encoding.UTF8.GetByteCount(Content));
+                    MemoryMappedFiles[FileName.ToLower()] = MemoryMappedFile;
                     MemoryMappedFileStream = new System.IO.StreamWriter(MemoryMappedFile.CreateViewStream());
                     MemoryMappedFileStream.WriteLine(Content);
                     MemoryMappedFileStream.Close();

@@ -15,6 +15,8 @@ namespace com.galnotia.sw.core.system.io.Tests
         public void WriteThenReadText()
         {
             Assert.True(MemoryFile.Write("shared", "hello"));
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
             Assert.Equal("hello", MemoryFile.Read("shared"));
             Assert.Null(MemoryFile.Read("never.written"));
             Assert.False(MemoryFile.Write("shared", ""));
