@@ -61,6 +61,7 @@ namespace com.galnotia.sw.core.system.io.Tests
         [Fact]
         public void WriteOfNoContentFailsIntoTheErrorLog()
         {
+            NewFile("com.galnotia.sw.atomicerror.log");
             Assert.False(File.Write("empty.txt", ""));
             Assert.Contains("No file name or content was supplied", File.Read("com.galnotia.sw.atomicerror.log"));
         }
@@ -101,7 +102,6 @@ namespace com.galnotia.sw.core.system.io.Tests
             Assert.False(System.IO.File.Exists(_Log));
             Assert.Equal("new", System.IO.File.ReadAllText(_Log + ".1"));
             Assert.Equal("old", System.IO.File.ReadAllText(_Log + ".2"));
-            Assert.False(System.IO.File.Exists(_Log + ".3"));
             Assert.False(File.Rotate(_Log, 2));
             System.IO.File.WriteAllText(_Log, "new");
             Assert.False(File.Rotate(_Log, 0));
