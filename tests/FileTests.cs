@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Xunit;
 
 namespace com.galnotia.sw.core.system.io.Tests
@@ -28,12 +29,12 @@ namespace com.galnotia.sw.core.system.io.Tests
         }
 
         [Fact]
-        public void WriteAsyncThenReadAsync()
+        public async Task WriteAsyncThenReadAsync()
         {
             NewFile("async.txt");
-            Assert.True(File.WriteAsync("async.txt", "hello", "", true, true).Result);
-            Assert.True(File.WriteAsync("async.txt", "world").Result);
-            Assert.Equal("hello" + System.Environment.NewLine + "world", File.ReadAsync("async.txt").Result);
+            Assert.True(await File.WriteAsync("async.txt", "hello", "", true, true));
+            Assert.True(await File.WriteAsync("async.txt", "world"));
+            Assert.Equal("hello" + System.Environment.NewLine + "world", await File.ReadAsync("async.txt"));
         }
 
         [Fact]
@@ -108,15 +109,15 @@ namespace com.galnotia.sw.core.system.io.Tests
         }
 
         [Fact]
-        public void ConfigWriteThenConfigRead()
+        public async Task ConfigWriteThenConfigRead()
         {
             NewFile(typeof(Settings).FullName.ToLower() + ".acfg");
             Assert.Null(File.ConfigRead<Settings>());
             Assert.True(File.ConfigWrite(new Settings { Name = "first" }));
             Assert.True(File.ConfigWrite(new Settings { Name = "second" }));
             Assert.Equal("second", File.ConfigRead<Settings>().Name);
-            Assert.True(File.ConfigWriteAsync(new Settings { Name = "third" }).Result);
-            Assert.Equal("third", File.ConfigReadAsync<Settings>().Result.Name);
+            Assert.True(await File.ConfigWriteAsync(new Settings { Name = "third" }));
+            Assert.Equal("third", (await File.ConfigReadAsync<Settings>()).Name);
         }
     }
 }
