@@ -79,10 +79,11 @@ namespace com.galnotia.sw.core.system.io
                 {
                     #region Real Lock
 
-                    MemoryMappedFile = System.IO.MemoryMappedFiles.MemoryMappedFile.CreateOrOpen(FileName.ToLower() + EXT_MMF, System.Text.Encoding.UTF8.GetByteCount(Content));
+                    if (MemoryMappedFiles.TryRemove(FileName.ToLower(), out MemoryMappedFile)) MemoryMappedFile.Dispose();
+                    MemoryMappedFile = System.IO.MemoryMappedFiles.MemoryMappedFile.CreateOrOpen(FileName.ToLower() + EXT_MMF, System.Text.Encoding.UTF8.GetByteCount(Content) + 1);
                     MemoryMappedFiles[FileName.ToLower()] = MemoryMappedFile;
                     MemoryMappedFileStream = new System.IO.StreamWriter(MemoryMappedFile.CreateViewStream());
-                    MemoryMappedFileStream.WriteLine(Content);
+                    MemoryMappedFileStream.Write(Content + '\0');
                     MemoryMappedFileStream.Close();
 
                     #endregion
@@ -175,7 +176,7 @@ namespace com.galnotia.sw.core.system.io
                     using (var MM_File = System.IO.MemoryMappedFiles.MemoryMappedFile.OpenExisting(FileName.ToLower() + EXT_MMF))
                     {
                         _StreamReader = new System.IO.StreamReader(MM_File.CreateViewStream());
-                        var Results = _StreamReader.ReadLine();
+                        var Results = _StreamReader.ReadToEnd().Split('\0')[0];
                         return Results;
                     }
 

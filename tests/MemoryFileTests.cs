@@ -20,6 +20,11 @@ namespace com.galnotia.sw.core.system.io.Tests
             Assert.Equal("hello", MemoryFile.Read("shared"));
             Assert.Null(MemoryFile.Read("never.written"));
             Assert.False(MemoryFile.Write("shared", ""));
+            var Text = "first line\n" + new String('x', 5000);
+            Assert.True(MemoryFile.Write("shared", Text));
+            Assert.Equal(Text, MemoryFile.Read("shared"));
+            Assert.True(MemoryFile.Write("shared", "hello"));
+            Assert.Equal("hello", MemoryFile.Read("shared"));
         }
 
         [Fact]
