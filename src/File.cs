@@ -235,7 +235,7 @@ namespace com.galnotia.sw.core.system.io
                                                     Boolean WriteLine = false,
                                                     System.Text.Encoding Encoding = null)
         {
-            Mutex Mutex = null;
+            Mutex MutexLock = null;
             try
             {                
                 #region Pre check
@@ -260,13 +260,13 @@ namespace com.galnotia.sw.core.system.io
 
                 try
                 {
-                    Mutex = Mutex.OpenExisting(@"Global\" + FileName.ToLower() + EXT_MUTEX);
+                    MutexLock = Mutex.OpenExisting(@"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
                 catch (Exception ex)
                 {
-                    Mutex = new Mutex(false, @"Global\" + FileName.ToLower() + EXT_MUTEX);
+                    MutexLock = new Mutex(false, @"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
-                if (Mutex.WaitOne())
+                if (MutexLock.WaitOne())
                 {
                     #region Real Lock
 
@@ -318,10 +318,10 @@ namespace com.galnotia.sw.core.system.io
             {
                 #region Mutex Close
 
-                if (Mutex != null)
+                if (MutexLock != null)
                 {
-                    Mutex.ReleaseMutex();
-                    Mutex.Dispose();
+                    MutexLock.ReleaseMutex();
+                    MutexLock.Dispose();
                 }
 
                 #endregion
@@ -402,7 +402,7 @@ namespace com.galnotia.sw.core.system.io
                                                     String Path = "",
                                                     System.Text.Encoding Encoding = null)
         {
-            Mutex Mutex = null;
+            Mutex MutexLock = null;
             try
             {
                 #region Pre check
@@ -427,13 +427,13 @@ namespace com.galnotia.sw.core.system.io
 
                 try
                 {
-                    Mutex = Mutex.OpenExisting(@"Global\" + FileName.ToLower() + EXT_MUTEX);
+                    MutexLock = Mutex.OpenExisting(@"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
                 catch (Exception ex)
                 {
-                    Mutex = new Mutex(false, @"Global\" + FileName.ToLower() + EXT_MUTEX);
+                    MutexLock = new Mutex(false, @"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
-                if (Mutex.WaitOne())
+                if (MutexLock.WaitOne())
                 {
                     #region Real Lock
 
@@ -457,10 +457,10 @@ namespace com.galnotia.sw.core.system.io
             {
                 #region Mutex Close
 
-                if (Mutex != null)
+                if (MutexLock != null)
                 {
-                    Mutex.ReleaseMutex();
-                    Mutex.Dispose();
+                    MutexLock.ReleaseMutex();
+                    MutexLock.Dispose();
                 }
 
                 #endregion
