@@ -176,8 +176,7 @@ namespace com.galnotia.sw.core.system.io
                     using (var MM_File = System.IO.MemoryMappedFiles.MemoryMappedFile.OpenExisting(FileName.ToLower() + EXT_MMF))
                     {
                         _StreamReader = new System.IO.StreamReader(MM_File.CreateViewStream());
-                        var Results = _StreamReader.ReadToEnd().Split('\0')[0];
-                        return Results;
+                        return _StreamReader.ReadToEnd().Split('\0')[0];
                     }
 
                     #endregion
