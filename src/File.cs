@@ -262,7 +262,7 @@ namespace com.galnotia.sw.core.system.io
                 {
                     MutexLock = Mutex.OpenExisting(@"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     MutexLock = new Mutex(false, @"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
@@ -429,7 +429,7 @@ namespace com.galnotia.sw.core.system.io
                 {
                     MutexLock = Mutex.OpenExisting(@"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                     MutexLock = new Mutex(false, @"Global\" + FileName.ToLower() + EXT_MUTEX);
                 }
@@ -449,7 +449,7 @@ namespace com.galnotia.sw.core.system.io
 
                 return String.Empty;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return String.Empty;
             }
